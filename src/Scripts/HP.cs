@@ -66,6 +66,7 @@ public class HP : MonoBehaviour
         if (recuperacionRestante <= 0)
         {
             golpeado = false;
+            recuperacionRestante = recuperacionTotal;
         }
     }
 }

@@ -6,7 +6,7 @@ public class Select : MonoBehaviour
     [SerializeField] int selectAmmo;
     int resetAmmo;
 
-    [SerializeField] bool combinando;
+    [SerializeField] public bool combinando;
     public void AmmoSelect()
     {
         if (Input.mouseScrollDelta.y < 0)

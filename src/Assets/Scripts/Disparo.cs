@@ -19,5 +19,7 @@ public class Disparo : MonoBehaviour
         select.AmmoSelect();
         select.InputSystem();
         (r, g, b) = select.FlagSelect(r, g, b);
+        shooting.Disparar(r, g, b, select.combinando);
+        shooting.Recarga();
     }
 }

@@ -39,6 +39,7 @@ public class MenuPausa : MonoBehaviour
         Time.timeScale = 1f;
         gameplayUI.SetActive(true);
         menuPausa.SetActive(false);
+        pausado = false;
     }
 
     public void Play()

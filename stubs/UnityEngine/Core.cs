@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destruido;
 
         public static implicit operator bool(Object objeto) => objeto != null && !objeto.destruido;
@@ -76,7 +76,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var componente = new T { gameObject = this, name = name };
+            var componente = new T { gameObject = this };
             componentes.Add(componente);
             return componente;
         }
@@ -101,6 +101,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);

@@ -134,7 +134,7 @@ public class ReglasTests
         Juego.Pasos(1);
         Juego.Rodar(1);
         Juego.Pulsar(KeyCode.Mouse1);
-        Assert.Empty(Object.FindObjectsOfType<SpriteRenderer>().Where(s => s.gameObject.name.StartsWith("Bala")));
+        Assert.DoesNotContain(Object.FindObjectsOfType<SpriteRenderer>(), s => s.gameObject.name.StartsWith("Bala"));
         Assert.Equal((10, 10, 0), (Juego.Campo<int>(shooting, "ammoR"), Juego.Campo<int>(shooting, "ammoG"), Juego.Campo<int>(shooting, "ammoB")));
     }
 }

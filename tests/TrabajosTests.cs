@@ -90,9 +90,9 @@ public class TrabajosTests
     [Fact]
     public void J06_el_laser_dibuja_hasta_el_enemigo_y_le_quita_vida_en_su_color_hasta_cero()
     {
-        Juego.Abrir("Tutorial");
+        Juego.Abrir("Gameplay");
+        GameObject verde = Juego.Poner("grupoEnemigos", 1, 0, 4);
         Juego.Rodar(-1);
-        GameObject verde = Juego.Objeto("EnemigoVerde");
         Juego.Disparar(50);
         Assert.Equal(5f, verde.GetComponent<EnemigoHP>().vidaG, 0);
         Assert.Equal(new Color(0, verde.GetComponent<EnemigoHP>().vidaG / 10, 0), verde.GetComponent<SpriteRenderer>().color);

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Escenas
 {
-    public const int CapaRayos = 2, CapaEnemigos = 6, CapaEspejos = 7, CapaCambialuz = 8;
+    const int CapaRayos = 2, CapaEnemigos = 6, CapaEspejos = 7, CapaCambialuz = 8;
 
     static readonly (string nombre, Color color)[] colores =
     {

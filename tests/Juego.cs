@@ -49,6 +49,13 @@ static class Juego
         Input.Soltar(KeyCode.Mouse0);
     }
 
+    // Holds Left Shift, so that the scrolled colours add up.
+    public static void Combinar()
+    {
+        Input.Pulsar(KeyCode.LeftShift);
+        Pasos(1);
+    }
+
     public static void Rodar(float muescas)
     {
         Input.mouseScrollDelta = new Vector2(0, muescas);

@@ -38,8 +38,7 @@ public class ReglasTests
         Juego.Abrir("Gameplay");
         GameObject rojo = Juego.Poner("grupoEnemigos", 0, 0, 3);
         GameObject blanco = Juego.Poner("grupoEnemigos", 6, 0, 6);
-        Input.Pulsar(KeyCode.LeftShift);
-        Juego.Pasos(1);
+        Juego.Combinar();
         Juego.Rodar(-1);
         Juego.Rodar(-1);
         Juego.Disparar(25);
@@ -58,8 +57,7 @@ public class ReglasTests
     {
         Juego.Abrir("Gameplay");
         Juego.Rodar(-1);
-        Input.Pulsar(KeyCode.LeftShift);
-        Juego.Pasos(1);
+        Juego.Combinar();
         Juego.Rodar(-1);
         Assert.Equal(Color.cyan, Juego.Indicador);
         Juego.Rodar(-1);
@@ -130,8 +128,7 @@ public class ReglasTests
         Juego.Fijar(shooting, "ammoB", 0);
         Juego.Rodar(1);
         Juego.Pulsar(KeyCode.Mouse1);
-        Input.Pulsar(KeyCode.LeftShift);
-        Juego.Pasos(1);
+        Juego.Combinar();
         Juego.Rodar(1);
         Juego.Pulsar(KeyCode.Mouse1);
         Assert.DoesNotContain(Object.FindObjectsOfType<SpriteRenderer>(), s => s.gameObject.name.StartsWith("Bala"));

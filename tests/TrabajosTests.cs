@@ -334,8 +334,7 @@ public class TrabajosTests
         Shooting shooting = Juego.Jugador.GetComponent<Shooting>();
         Juego.Pulsar(KeyCode.Mouse1);
         Assert.Equal(Juego.Jugador.transform.position, Juego.Objeto("BalaRojo(Clone)").transform.position);
-        Input.Pulsar(KeyCode.LeftShift);
-        Juego.Pasos(1);
+        Juego.Combinar();
         Juego.Rodar(-1);
         Juego.Pulsar(KeyCode.Mouse1);
         Assert.NotNull(Juego.Objeto("BalaAmarillo(Clone)"));

@@ -33,11 +33,11 @@ public class Cambialuz : MonoBehaviour
         {
             if (reemplazar)
             {
-                ElegirBanderdas(0,7);
+                ElegirBanderas(0,7);
             }
             else
             {
-                ElegirBanderdas(0,3);
+                ElegirBanderas(0,3);
             }
             ElegirColor();
         }
@@ -48,7 +48,7 @@ public class Cambialuz : MonoBehaviour
     //La lógica es:
     //red =100, green =010, blue  =001, redGreen   =110, redBlue   =101, greenBlue =011, redGreenBlue    =111
 
-    void ElegirBanderdas(int min, int max)
+    void ElegirBanderas(int min, int max)
     {
         int i = UnityEngine.Random.Range(min, max);
         switch (i)

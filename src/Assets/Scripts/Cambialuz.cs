@@ -146,7 +146,7 @@ public class Cambialuz : MonoBehaviour
         Debug.Log("Cambialuz: "+rayosEnEscena);
 
         Ray rayo = new Ray(transform.position,transform.up);
-        RaycastHit2D rayCast = Physics2D.Raycast(rayo.origin,rayo.direction, rayoLaser.rango, (int)rayoLaser.whatToDetect);
+        RaycastHit2D rayCast = Physics2D.Raycast(rayo.origin,rayo.direction, rayoLaser.rango, rayoLaser.whatToDetect);
 
         Color color = new Color(0, 0, 0);
         Vector3 rayEnd = new Vector3(0, rayoLaser.rango, 0);

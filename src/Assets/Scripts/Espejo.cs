@@ -48,7 +48,7 @@ public class Espejo : MonoBehaviour
         Vector2 correccionSuelo = new Vector2(0.01f,0.01f) * reflejo;
         Ray rayReflejado = new Ray(rayCastIncidente.point + correccionSuelo, reflejo);
 
-        RaycastHit2D reflejoRayCast = Physics2D.Raycast(rayReflejado.origin, rayReflejado.direction, rayoLaser.rango*multiplicarRango, (int)rayoLaser.whatToDetect);
+        RaycastHit2D reflejoRayCast = Physics2D.Raycast(rayReflejado.origin, rayReflejado.direction, rayoLaser.rango*multiplicarRango, rayoLaser.whatToDetect);
 
         Debug.DrawRay(rayCastIncidente.point+correccionSuelo, Vector2.Reflect(rayoIncidente.direction, rayCastIncidente.normal) * (rayoLaser.rango*multiplicarRango), Color.black);
         Vector3 rayEnd = rayoLaser.rango*multiplicarRango * reflejo;
@@ -96,7 +96,7 @@ public class Espejo : MonoBehaviour
         Vector2 correccionSuelo = new Vector2(0.01f, 0.01f) * reflejoSombra;
         Ray rayReflejadoSombra = new Ray(rayCastSombraIncidente.point + correccionSuelo, reflejoSombra);
 
-        RaycastHit2D reflejoSombraRayCast = Physics2D.Raycast(rayReflejadoSombra.origin, rayReflejadoSombra.direction, rayoLaser.rango*multiplicarRango, (int)rayoLaser.whatToDetect);
+        RaycastHit2D reflejoSombraRayCast = Physics2D.Raycast(rayReflejadoSombra.origin, rayReflejadoSombra.direction, rayoLaser.rango*multiplicarRango, rayoLaser.whatToDetect);
         
         Vector3 rayEnd = rayoLaser.rango*multiplicarRango * reflejoSombra;
 

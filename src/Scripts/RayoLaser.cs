@@ -91,7 +91,7 @@ public class RayoLaser : MonoBehaviour
             rayoArriba = new Vector3(0, hit.distance/1.5f, 0);
             if (hit.collider.CompareTag("Enemigo"))
             {
-                hit.collider.GetComponentInChildren<RayoResultante>().NuevoRayo(red, green, blue, rayosEnEscena);;
+                hit.collider.GetComponentInChildren<RayoResultante>().NuevoRayo(red, green, blue, rayosEnEscena);
                 HacerDaño(hit, red, green, blue, daño);
             }
             if (hit.collider.CompareTag("Espejo"))
@@ -100,7 +100,7 @@ public class RayoLaser : MonoBehaviour
             }
             if (hit.collider.CompareTag("Cambialuz"))
             {
-                hit.collider.GetComponentInChildren<Cambialuz>().Comportamiento(red, green, blue, rayosEnEscena);;
+                hit.collider.GetComponentInChildren<Cambialuz>().Comportamiento(red, green, blue, rayosEnEscena);
             }
 
             colisionadorDelRayo.transform.position = hit.collider.transform.position;

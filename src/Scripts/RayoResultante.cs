@@ -65,7 +65,7 @@ public class RayoResultante : MonoBehaviour
             }
             if (hit.collider.CompareTag("Cambialuz"))
             {
-                hit.collider.GetComponentInChildren<Cambialuz>().Comportamiento(red, green, blue, rayosEnEscena);;
+                hit.collider.GetComponentInChildren<Cambialuz>().Comportamiento(red, green, blue, rayosEnEscena);
             }
             colisionadorDelRayo.transform.position = hit.collider.transform.position;
             colisionadorDelRayo.GetComponent<CircleCollider2D>().enabled = true;

@@ -323,10 +323,7 @@ public class Cambialuz : MonoBehaviour
     
     (bool,bool,bool) ComplementarColor(bool red, bool green, bool blue)
     {
-        bool redC = !red;
-        bool greenC = !green;
-        bool blueC = !blue;
-        return (redC,greenC,blueC);
+        return (!red, !green, !blue);
     }
 
     (bool, bool, bool) AgregarColor(bool red, bool green, bool blue)
